@@ -2,9 +2,7 @@
 // namespace, with only the members that this project calls.
 namespace UnityEngine
 {
-	/// <summary>
-	/// No process exit, browser or scene load here: what was asked is kept for the host to show.
-	/// </summary>
+	// No process exit, browser or scene load here: what was asked is kept for the host to show.
 	public static class Application
 	{
 		public static bool quitRequested;
@@ -41,9 +39,7 @@ namespace UnityEngine
 	{
 		internal static KeyCode[] keysDown = new KeyCode[0];
 
-		/// <summary>
-		/// True only in the frame in which the key went down.
-		/// </summary>
+		// True only in the frame in which the key went down.
 		public static bool GetKeyDown (KeyCode key)
 		{
 			return System.Array.IndexOf (keysDown, key) >= 0;

@@ -5,9 +5,7 @@ namespace UnityEngine
 	public class AudioSource : Component
 	{
 		public bool isPlaying { get; private set; }
-		/// <summary>
-		/// The clip that PlayOneShot played last; the host may clear it.
-		/// </summary>
+		// The clip that PlayOneShot played last; the host may clear it.
 		public AudioClip lastOneShot;
 
 		public void Play ()

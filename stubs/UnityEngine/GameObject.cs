@@ -19,9 +19,7 @@ namespace UnityEngine
 			scene.Add (this);
 		}
 
-		/// <summary>
-		/// Only active objects are found; null where none is.
-		/// </summary>
+		// Only active objects are found; null where none is.
 		public static GameObject Find (string name)
 		{
 			return scene.Find (o => o.activeSelf && o.name == name);
@@ -44,9 +42,6 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 
-		/// <summary>
-		/// The component of that type on the same object.
-		/// </summary>
 		public T GetComponent<T> () where T : Component
 		{
 			return gameObject.components.OfType<T> ().FirstOrDefault ();
@@ -58,15 +53,10 @@ namespace UnityEngine
 		internal bool started;
 	}
 
-	/// <summary>
-	/// What Unity does by itself: loading a scene and running its frames. The host (the example or
-	/// a test) calls these in its place.
-	/// </summary>
+	// What Unity does by itself, which the host (the example or a test) calls in its place.
 	public static class Engine
 	{
-		/// <summary>
-		/// Begins a new empty scene; what the last one asked of Application is forgotten.
-		/// </summary>
+		// A new empty scene; what the last one asked of Application is forgotten.
 		public static void NewScene ()
 		{
 			GameObject.scene.Clear ();
@@ -74,10 +64,8 @@ namespace UnityEngine
 			Application.openedURL = Application.loadedLevel = null;
 		}
 
-		/// <summary>
-		/// Runs one frame with the given keys down in it: on active objects, each behaviour's Start
-		/// once before its first frame, then every FixedUpdate, then every Update, called by name.
-		/// </summary>
+		// One frame with these keys down in it: on active objects, each behaviour's Start once before
+		// its first frame, then every FixedUpdate, then every Update, called by name.
 		public static void RunFrame (params KeyCode[] keys)
 		{
 			Input.keysDown = keys;

@@ -34,12 +34,9 @@ namespace UnityEngine
 			return Values.ContainsKey (key);
 		}
 
-		/// <summary>
-		/// 0 where the key is missing.
-		/// </summary>
 		public static int GetInt (string key)
 		{
-			return Values.TryGetValue (key, out var value) && int.TryParse (value, NumberStyles.Integer, CultureInfo.InvariantCulture, out var number) ? number : 0;
+			return Values.TryGetValue (key, out var value) && int.TryParse (value, out var number) ? number : 0;
 		}
 
 		public static float GetFloat (string key)
