@@ -56,7 +56,7 @@ namespace UnityEngine
 
 		public static void DeleteAll ()
 		{
-			Values.Clear ();
+			values = new Dictionary<string, string> ();
 			Save ();
 		}
 
