@@ -20,7 +20,7 @@ public class GameManager : MonoBehaviour
 	public AudioClip TapSound2;
 	bool Map;
 	bool Helping;
-	int S;
+	int Sound;
 	int M;
 	int SoundEffect;
 	int BackFromLevel;
@@ -56,7 +56,7 @@ public class GameManager : MonoBehaviour
 		SoundStop.SetActive (false);
 		MusicStop.SetActive (false);
 		HelpPanel.SetActive (false);
-		S = PlayerPrefs.GetInt ("Sound");
+		Sound = PlayerPrefs.GetInt ("Sound");
 		// SoundEffect holds the "Music" key, and it is what gates every tap sound; "Sound" drives
 		// the looping AudioSource.
 		SoundEffect = PlayerPrefs.GetInt ("Music");
@@ -71,12 +71,12 @@ public class GameManager : MonoBehaviour
 			MusicStop.SetActive (true);
 		}
 		
-		if (S == 1) {
+		if (Sound == 1) {
 			SoundPlay.SetActive (true);
 			SoundStop.SetActive (false);
 			GetComponent<AudioSource> ().Play ();
 		
-		} else if (S == 0) {
+		} else if (Sound == 0) {
 			SoundPlay.SetActive (false);
 			SoundStop.SetActive (true);
 			GetComponent<AudioSource> ().Stop ();
