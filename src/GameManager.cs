@@ -93,8 +93,8 @@ public class GameManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Re-reads "Music" every physics step so the icons follow any change made elsewhere, even
-	/// though SoundEffect is only read once in Start.
+	/// Re-reads "Music" every physics step so the icons and the tap sounds follow any change made
+	/// elsewhere.
 	/// </summary>
 	void FixedUpdate ()
 	{
@@ -131,8 +131,8 @@ public class GameManager : MonoBehaviour
 			PlayerPrefs.SetInt ("BackFromLevel", 0);
 		}
 			
-		// This runs on the same key press as the chain above, so with help open and Menu true,
-		// Escape also shows the quit dialog unless Map is already true.
+		// This runs on the same key press as the chain above, whose first branch skips while help is
+		// open, so Escape on the menu with help open only closes help.
 		if (Input.GetKeyDown (KeyCode.Escape) && Helping == true && Menu == true) {
 			HelpPanel.SetActive (false);
 			Helping = false;
@@ -163,8 +163,7 @@ public class GameManager : MonoBehaviour
 		MenuPanel.SetActive (false);
 		QuitPanel.SetActive (true);
 		Menu = false;
-		// Map is set true here too, so the chain in Update reaches the branch that closes the quit
-		// dialog.
+		// Map is set true here too, as the back key does when it opens the quit dialog.
 		Map = true;	}
 	
 	public void Yes ()
@@ -277,7 +276,8 @@ public class GameManager : MonoBehaviour
 
 			GetComponent<AudioSource> ().PlayOneShot (TapSound);
 		}
-		// All five levels load the same scene and differ only in the values stored below.
+		// All five levels load the same scene and differ only in the tap sound and the values
+		// stored below.
 		// LoadLevel does not switch scenes until the frame ends, so these writes land first and
 		// the level can read them.
 		Application.LoadLevel ("Level1");
